@@ -1,0 +1,56 @@
+using UnityEngine;
+
+public class WorkActions : ActionContainer 
+{
+	#region action type definitions
+	
+	/// <summary>
+	/// This only matters for subclasses; ProcessWaste and CleanNozzles derive from PersonAction
+	/// directly, so their Scaled flags are not multiplied.
+	/// </summary>
+	public abstract class WorkAction : PersonAction
+	{
+		protected WorkAction() : base() {}
+
+		#region implemented abstract members of PersonAction
+		
+		public override GoalManager GoalChanges(Person person)
+		{
+			return GoalChanges().ScaleByType(Population.instance.AllottedWorkTime);
+		}
+		
+		#endregion
+	}
+	
+	#endregion
+	
+	#region action definitions
+
+	public class ProcessWaste : PersonAction
+	{
+		public ProcessWaste() : base()
+		{
+			ActionName = GetType().FullName;
+			// All of these entries are marked Scaled, so they would scale by work time under
+			// WorkAction.
+			GoalChanges().GetGoal<PersonGoal.Goals.WorkGoal>().SetUrgency(-8.0f, PersonGoal.ScaledTypes.Scaled);
+			GoalChanges().GetGoal<PersonGoal.Goals.RelaxGoal>().SetUrgency(2.0f, PersonGoal.ScaledTypes.Scaled);
+			GoalChanges().GetGoal<PersonGoal.Goals.ShowerGoal>().SetUrgency(4.0f, PersonGoal.ScaledTypes.Scaled);
+			GoalChanges().GetGoal<PersonGoal.Goals.EntertainGoal>().SetUrgency(3.0f, PersonGoal.ScaledTypes.Scaled);
+		}
+	}
+
+	public class CleanNozzles : PersonAction
+	{
+		public CleanNozzles() : base()
+		{
+			ActionName = GetType().FullName;
+			GoalChanges().GetGoal<PersonGoal.Goals.WorkGoal>().SetUrgency(-4.0f, PersonGoal.ScaledTypes.Scaled);
+			GoalChanges().GetGoal<PersonGoal.Goals.RelaxGoal>().SetUrgency(1.0f, PersonGoal.ScaledTypes.Scaled);
+			GoalChanges().GetGoal<PersonGoal.Goals.ShowerGoal>().SetUrgency(1.0f, PersonGoal.ScaledTypes.Scaled);
+			GoalChanges().GetGoal<PersonGoal.Goals.EntertainGoal>().SetUrgency(1.0f, PersonGoal.ScaledTypes.Scaled);
+		}
+	}
+
+	#endregion
+}
