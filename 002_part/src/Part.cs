@@ -220,7 +220,7 @@ public class Part : MonoBehaviour
     }
 
     /// <summary>
-    /// True when the first thing under the cursor is this part or one of its ancestors.
+    /// True when the first thing under the cursor is this part or one of its children.
     /// </summary>
     public bool MousedOver
     {
@@ -233,9 +233,7 @@ public class Part : MonoBehaviour
             {
                 return false;
             }
-            // IsChildOf is true when this part sits under the hit transform, so a hit on a child
-            // of the part returns false.
-            if (this.transform == hit.transform || this.transform.IsChildOf(hit.transform))
+            if (this.transform == hit.transform || hit.transform.IsChildOf(this.transform))
             {
                 return true;
             }

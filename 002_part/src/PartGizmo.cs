@@ -223,7 +223,7 @@ public class PartGizmo : MonoBehaviour
 	/// neighbours lying behind (dot product &gt; 0). Callers null the link back to the origin
 	/// first, so the chain cannot loop.
 	/// </summary>
-	public void shuffle(Vector3 direction, float scalar, bool shrink)
+	public void shuffle(Vector3 direction, float scalar, bool shrink = false)
 	{
 		iTween.MoveTo(this.gameObject, iTween.Hash("isLocal", true,
 		                                           "position", this.transform.localPosition + direction * GizmoSeperation * scalar, 

@@ -38,9 +38,7 @@ public abstract class PersonAction
 	/// </summary>
 	public void ApplyAction(GoalManager goals, Person person)
 	{
-		// This uses the unscaled changes, not GoalChanges(person), so ration and work scaling
-		// never take effect here.
-		person.Goals = goals + goalChanges;
+		person.Goals = goals + GoalChanges(person);
 		OnApplyAction(person);
 		Population.instance.PopulationActionsLog.Log(this, person);
 	}

@@ -5,8 +5,7 @@ public class WorkActions : ActionContainer
 	#region action type definitions
 	
 	/// <summary>
-	/// This only matters for subclasses; ProcessWaste and CleanNozzles derive from PersonAction
-	/// directly, so their Scaled flags are not multiplied.
+	/// The Scaled goal changes of work actions are multiplied by the allotted work time.
 	/// </summary>
 	public abstract class WorkAction : PersonAction
 	{
@@ -26,13 +25,12 @@ public class WorkActions : ActionContainer
 	
 	#region action definitions
 
-	public class ProcessWaste : PersonAction
+	public class ProcessWaste : WorkAction
 	{
 		public ProcessWaste() : base()
 		{
 			ActionName = GetType().FullName;
-			// All of these entries are marked Scaled, so they would scale by work time under
-			// WorkAction.
+			// All of these entries are marked Scaled, so they scale by work time.
 			GoalChanges().GetGoal<PersonGoal.Goals.WorkGoal>().SetUrgency(-8.0f, PersonGoal.ScaledTypes.Scaled);
 			GoalChanges().GetGoal<PersonGoal.Goals.RelaxGoal>().SetUrgency(2.0f, PersonGoal.ScaledTypes.Scaled);
 			GoalChanges().GetGoal<PersonGoal.Goals.ShowerGoal>().SetUrgency(4.0f, PersonGoal.ScaledTypes.Scaled);
@@ -40,7 +38,7 @@ public class WorkActions : ActionContainer
 		}
 	}
 
-	public class CleanNozzles : PersonAction
+	public class CleanNozzles : WorkAction
 	{
 		public CleanNozzles() : base()
 		{

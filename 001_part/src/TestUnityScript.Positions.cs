@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public partial class TestUnityScript
+{
+	public Vector3[] positions;
+}
