@@ -15,12 +15,12 @@ public static class Prefabs
 		Parts.Clear();
 		// name, category, length, front snap, back snap, mass, hit points, thrust, population, storage, metal cost, fuel use, actions
 		AddPart(Engine, Part.PartCategories.Engines, 3f, true, false, 50f, 100f, 5e7f, 0f, 0f, 500f, 1f);
-		AddPart(Habitat, Part.PartCategories.Habitats, 2f, true, true, 100f, 80f, 0f, 100f, 500f, 800f, 0f,
+		AddPart(Habitat, Part.PartCategories.Habitats, 2f, true, true, 100f, 80f, 0f, 100f, 5000f, 800f, 0f,
 			"EatActions+DiningHall", "SleepActions+TwinBeds", "ShowerActions+BathTubs", "UrinateActions+PrivateToilet", "WorkActions+ProcessWaste");
-		AddPart("Cargo Hold", Part.PartCategories.Storage, 2f, true, true, 40f, 60f, 0f, 0f, 1000f, 300f, 0f, "WorkActions+CleanNozzles");
-		AddPart("Shuttle Bay", Part.PartCategories.Logistics, 2f, true, true, 60f, 60f, 0f, 10f, 100f, 400f, 0f, "EatActions+Cafeteria");
+		AddPart("Cargo Hold", Part.PartCategories.Storage, 2f, true, true, 40f, 60f, 0f, 0f, 10000f, 300f, 0f, "WorkActions+CleanNozzles");
+		AddPart("Shuttle Bay", Part.PartCategories.Logistics, 2f, true, true, 60f, 60f, 0f, 10f, 500f, 400f, 0f, "EatActions+Cafeteria");
 		AddPart("Truss", Part.PartCategories.Structural, 1f, true, true, 10f, 200f, 0f, 0f, 0f, 100f, 0f);
-		AddPart(Bow, Part.PartCategories.Structural, 2f, false, true, 30f, 150f, 0f, 20f, 200f, 300f, 0f,
+		AddPart(Bow, Part.PartCategories.Structural, 2f, false, true, 30f, 150f, 0f, 20f, 1000f, 300f, 0f,
 			"SleepActions+BunkBeds", "UrinateActions+PublicToilet", "ShowerActions+PublicShowers");
 
 		AddStar("RedDwarf", 2400f);
@@ -96,7 +96,7 @@ public static class Prefabs
 		Build.Audio(main);
 		AddButton(main, "PartGizmoUp", new Vector3(0f, 1.6f, 0f), PartGizmo.PartGizmoTypes.Up);
 		AddButton(main, "PartGizmoDown", new Vector3(0f, -1.6f, 0f), PartGizmo.PartGizmoTypes.Down);
-		AddButton(main, "PartGizmoPlus", new Vector3(-1.6f, 0f, 0f), PartGizmo.PartGizmoTypes.Plus);
+		AddButton(main, "PartGizmoPlus", new Vector3(2.25f, 0f, 0f), PartGizmo.PartGizmoTypes.Plus);
 		Build.Mesh(main, "PartGizmoX", new Vector3(0f, 0f, -1.2f), Vector3.one * 0.5f);
 		GameObject options = Build.Child(main, "ContextOptions", new Vector3(0f, -2.8f, -1.5f));
 		AddOption(options, "Left", new Vector3(-0.8f, 0f, 0f), ContextOptions.ContextButton.Left);

@@ -14,7 +14,7 @@ public class Ship : MonoBehaviour
 	public List<Part> parts = new List<Part>();
 	public SupplyList supplies = new SupplyList();
 	public SupplyList currTripBudget = new SupplyList();
-	public float Budget = 5000f;
+	public float Budget = 10000f;
 
 	/// <summary>
 	/// Real seconds one ship year takes; 0 stops ship time, as in the designer, where the crew is
