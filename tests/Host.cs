@@ -59,3 +59,14 @@ public static class Mouse
 		Host.Run("mousedown", "mouseup");
 	}
 }
+
+public static class Tree
+{
+	/// <summary>The components of that type on the object and everything under it, depth first.</summary>
+	public static T[] Under<T>(GameObject go) where T : class
+	{
+		System.Collections.Generic.List<T> found = new System.Collections.Generic.List<T>(go.GetComponents<T>());
+		foreach (Transform child in go.transform) found.AddRange(Under<T>(child.gameObject));
+		return found.ToArray();
+	}
+}

@@ -58,7 +58,8 @@ namespace UnityEngine
 		/// <summary>Empties the scene and the engine's state, as a fresh start of the program.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject root in Roots()) DestroyNow(root);
+			// A new start of the program: the old objects go without messages.
+			foreach (GameObject root in roots) MarkDestroyed(root);
 			roots.Clear();
 			toDestroy.Clear();
 			pendingLevel = null;
