@@ -144,6 +144,7 @@ public static class Program
 
 	public static void Click(GameObject go)
 	{
+		if (!go.activeInHierarchy) throw new ArgumentException(go.name + " is not active");
 		if (hovered != go)
 		{
 			if (hovered != null) hovered.SendMessage("OnHover", false);

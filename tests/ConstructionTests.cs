@@ -5,16 +5,13 @@ using Xunit;
 
 public class ConstructionTests
 {
-	/// <summary>In flight with a ship whose last part (a cargo hold) has a free Front snap, in construction mode, the camera on the ship.</summary>
+	/// <summary>In flight with a ship whose last part (a truss) has a free Front snap, in construction mode, the camera on the ship.</summary>
 	private static Ship Construct()
 	{
 		Host.ToDesigner();
 		Host.Run("frames 20");
 		PartGizmo last = GameObject.FindWithTag("PartGizmo").GetComponent<PartGizmo>().GetAllGizmos()[2];
-		for (int i = 0; i < 3; i++)
-		{
-			Mouse.Click(last.transform.Find("PartGizmoDown").gameObject);
-		}
+		Mouse.Click(last.transform.Find("PartGizmoDown").gameObject);
 		Host.Run("frames 1", "click UI Root/Launch", "frames 3", "click UI Root/Construct", "key Jump");
 		return Ship.instance;
 	}
@@ -46,7 +43,10 @@ public class ConstructionTests
 
 	private static Part Spawn(string category, int entry)
 	{
-		Host.Run("click UI Root/PartBrowserToggle", "frames 30");
+		if (!PartBrowser.instance.BrowserOpen)
+		{
+			Host.Run("click UI Root/PartBrowserToggle", "frames 30");
+		}
 		Transform header = Tree.Under<PartBrowseCategoryHeader>(Host.Find("UI Root/PartBrowser"))
 			.Single(h => h.HeaderCategory.ToString() == category).transform;
 		Program.Click(header.gameObject);
@@ -106,24 +106,24 @@ public class ConstructionTests
 	public void ABrowserPartSnapsToAFreeOppositeSnapOrLiesDroppedAndGoesWhenTheModeEnds()
 	{
 		Ship ship = Construct();
-		Part cargo = ship.parts[2];
+		Part end = ship.parts[2];
 		Part truss = Spawn("Structural", 0);
 		Assert.Equal("Truss", truss.info.name);
 		Assert.True(truss.GetComponent<ConstructPartDragging>().enabled);
 		Host.Run("frames 1");
-		Assert.True(cargo.GetComponent<ConstructPartExposed>().enabled);
-		Assert.Equal(ConstructPartExposed.HighlightShader, cargo.CurrentShader.name);
+		Assert.True(end.GetComponent<ConstructPartExposed>().enabled);
+		Assert.Equal(ConstructPartExposed.HighlightShader, end.CurrentShader.name);
 		Assert.False(ship.parts[0].GetComponent<ConstructPartExposed>().enabled);
 
 		Host.Run("keydown ConstructDragPart");
-		Aim(Snap(truss, "Back"), Snap(cargo, "Front"));
+		Aim(Snap(truss, "Back"), Snap(end, "Front"));
 		Assert.True(truss.GetComponent<ConstructPartSnapping>().enabled);
-		Assert.True(Vector3.Distance(Snap(truss, "Back").SnapTransform.position, Snap(cargo, "Front").SnapTransform.position) < 1e-3f);
+		Assert.True(Vector3.Distance(Snap(truss, "Back").SnapTransform.position, Snap(end, "Front").SnapTransform.position) < 1e-3f);
 		Host.Run("keyup ConstructDragPart", "frames 1");
-		Assert.Same(Snap(cargo, "Front"), Snap(truss, "Back").Partner);
+		Assert.Same(Snap(end, "Front"), Snap(truss, "Back").Partner);
 		Assert.True(truss.GetComponent<ConstructPartIdle>().enabled);
-		Assert.True(cargo.GetComponent<ConstructPartIdle>().enabled);
-		Assert.NotEqual(ConstructPartExposed.HighlightShader, cargo.CurrentShader.name);
+		Assert.True(end.GetComponent<ConstructPartIdle>().enabled);
+		Assert.NotEqual(ConstructPartExposed.HighlightShader, end.CurrentShader.name);
 
 		Part loose = Spawn("Storage", 0);
 		Host.Run("keydown ConstructDragPart", "mouse 100 100", "keyup ConstructDragPart");
@@ -132,32 +132,32 @@ public class ConstructionTests
 
 		Host.Run("click UI Root/Construct", "frames 1");
 		Assert.True(loose == null);
-		Assert.Equal(new[] { Prefabs.Engine, Prefabs.Habitat, "Cargo Hold", "Truss" }, ship.parts.Select(p => p.info.name));
-		Assert.Equal(50f + 100f + 40f + 10f, ship.Mods.Mass);
-		Assert.Equal(800f + 500f + 300f + 100f, ship.parts.Sum(p => p.exchange.cost));
+		Assert.Equal(new[] { Prefabs.Engine, Prefabs.Habitat, "Truss", "Truss" }, ship.parts.Select(p => p.info.name));
+		Assert.Equal(50f + 100f + 10f + 10f, ship.Mods.Mass);
+		Assert.Equal(500f + 800f + 100f + 100f, ship.parts.Sum(p => p.exchange.cost));
 	}
 
 	[Fact]
 	public void AShipPartIsPickedUpAndSnappedBack()
 	{
 		Ship ship = Construct();
-		Part cargo = ship.parts[2], habitat = ship.parts[1];
-		Vector3 place = cargo.transform.localPosition;
-		Mouse.On(cargo.transform.Find("hitbox").gameObject);
+		Part end = ship.parts[2], habitat = ship.parts[1];
+		Vector3 place = end.transform.localPosition;
+		Mouse.On(end.transform.Find("hitbox").gameObject);
 		Host.Run("keydown ConstructDragPart");
-		Assert.False(cargo.GetComponent<ConstructPartIdle>().enabled);
+		Assert.False(end.GetComponent<ConstructPartIdle>().enabled);
 		Assert.True(Snap(habitat, "Front").Exposed);
 		// Picked up, it still lies on its snap; moving the mouse away breaks it loose.
-		Assert.True(cargo.GetComponent<ConstructPartSnapping>().enabled);
+		Assert.True(end.GetComponent<ConstructPartSnapping>().enabled);
 		Host.Run("mouse 300 300", "frames 20");
-		Assert.True(cargo.GetComponent<ConstructPartDragging>().enabled);
-		Assert.True(Vector3.Distance(place, cargo.transform.localPosition) > 1f);
+		Assert.True(end.GetComponent<ConstructPartDragging>().enabled);
+		Assert.True(Vector3.Distance(place, end.transform.localPosition) > 1f);
 		Assert.True(habitat.GetComponent<ConstructPartExposed>().enabled);
 
-		Aim(Snap(cargo, "Back"), Snap(habitat, "Front"));
+		Aim(Snap(end, "Back"), Snap(habitat, "Front"));
 		Host.Run("keyup ConstructDragPart");
-		Assert.Same(Snap(habitat, "Front"), Snap(cargo, "Back").Partner);
-		Assert.True(Vector3.Distance(place, cargo.transform.localPosition) < 1e-3f);
+		Assert.Same(Snap(habitat, "Front"), Snap(end, "Back").Partner);
+		Assert.True(Vector3.Distance(place, end.transform.localPosition) < 1e-3f);
 		Host.Run("click UI Root/Construct", "frames 1");
 		Assert.Equal(3, ship.parts.Count);
 	}
@@ -182,13 +182,13 @@ public class ConstructionTests
 	public void MousedOverCountsThePartsOwnChildrenButNotItsParent()
 	{
 		Ship ship = Construct();
-		Part cargo = ship.parts[2];
-		Mouse.On(cargo.transform.Find("hitbox").gameObject);
-		Assert.True(cargo.MousedOver);
+		Part end = ship.parts[2];
+		Mouse.On(end.transform.Find("hitbox").gameObject);
+		Assert.True(end.MousedOver);
 		Assert.False(ship.parts[0].MousedOver);
 		BoxCollider shipBox = ship.gameObject.AddComponent<BoxCollider>();
 		shipBox.size = Vector3.one * 40f;
-		Assert.False(cargo.MousedOver);
+		Assert.False(end.MousedOver);
 	}
 
 	[Fact]

@@ -10,7 +10,7 @@ public static class SL_Math
 	public const float SecondsPerYear = 31557600f;
 
 	/// <summary>
-	/// The orbit of a ship OrbitalDistance away from a middling star takes some hours of play.
+	/// A ship OrbitalDistance away from a middling star goes round it in a few minutes of play.
 	/// </summary>
 	public const float OrbitalScalar = 5e8f;
 
