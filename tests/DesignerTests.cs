@@ -159,6 +159,9 @@ public class DesignerTests
 	public void ContextOptionsSwapAndTrashButKeepTwoSlots()
 	{
 		Ready();
+		// The first slot has nothing on its left to swap with.
+		Option(Slots()[0], "Left");
+		Assert.Equal(new[] { Prefabs.Engine, Prefabs.Habitat, Prefabs.Bow }, PartNames());
 		Option(Slots()[1], "Left");
 		Assert.Equal(new[] { Prefabs.Habitat, Prefabs.Engine, Prefabs.Bow }, PartNames());
 		Assert.True(Slots()[0].transform.localPosition.x > Slots()[1].transform.localPosition.x);
