@@ -25,7 +25,6 @@ namespace UnityEngine
 		public Collider collider { get { return owner.collider; } }
 		public AudioSource audio { get { return owner.audio; } }
 		public Rigidbody rigidbody { get { return owner.rigidbody; } }
-		public Camera camera { get { return owner.camera; } }
 	}
 
 	public class Behaviour : Component

@@ -138,8 +138,6 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
-		public bool CompareTag(string t) { return tag == t; }
-
 		/// <summary>Calls the named method on every behaviour of this object that has it.</summary>
 		public void SendMessage(string methodName) { SendMessage(methodName, null); }
 
@@ -187,6 +185,5 @@ namespace UnityEngine
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 	}
 }

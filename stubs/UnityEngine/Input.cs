@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None, LeftControl, Space, Escape, Return }
+	public enum KeyCode { None, LeftControl }
 
 	public static class Time
 	{

@@ -56,7 +56,6 @@ namespace UnityEngine
 		/// <summary>Takes effect at the end of the frame, as in the engine.</summary>
 		public static void LoadLevel(string name) { Engine.RequestLevel(name); }
 		public static void OpenURL(string url) { openedURLs.Add(url); }
-		public static void Quit() { }
 	}
 
 	public static class Debug

@@ -40,18 +40,13 @@ namespace UnityEngine
 		public static Object Instantiate(Object original)
 		{
 			GameObject root = original is Component ? ((Component)original).gameObject : (GameObject)original;
-			return Copy(original, Clone(root, root.transform.position, root.transform.rotation));
+			return Clone(root, root.transform.position, root.transform.rotation)[original];
 		}
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			GameObject root = original is Component ? ((Component)original).gameObject : (GameObject)original;
-			return Copy(original, Clone(root, position, rotation));
-		}
-
-		private static Object Copy(Object original, Dictionary<Object, Object> map)
-		{
-			return map[original];
+			return Clone(root, position, rotation)[original];
 		}
 
 		/// <summary>
@@ -172,16 +167,6 @@ namespace UnityEngine
 		{
 			GameObject go = target is Component ? ((Component)target).gameObject : target as GameObject;
 			if (go != null) go.keptOnLoad = true;
-		}
-
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			foreach (GameObject go in Engine.LiveObjects())
-			{
-				T found = go.GetComponent<T>();
-				if (found != null && go.activeInHierarchy) return found;
-			}
-			return null;
 		}
 	}
 }

@@ -5,8 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum Space { World, Self }
-
 	public sealed class Transform : Component, IEnumerable
 	{
 		internal List<Transform> children = new List<Transform>();
@@ -48,7 +46,6 @@ namespace UnityEngine
 			if (value != null) value.children.Add(this);
 		}
 
-		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
@@ -102,8 +99,6 @@ namespace UnityEngine
 		{
 			rotation = Quaternion.LookRotation(worldPosition - position, Vector3.up);
 		}
-
-		public void LookAt(Transform target) { LookAt(target.position); }
 
 		public void Translate(Vector3 translation)
 		{
