@@ -66,7 +66,7 @@ public class ConstructionTests
 		Host.Run("click UI Root/Construct");
 		Assert.True(ConstructShip.instance.enabled);
 		Assert.Same(ConstructCamera.instance.GetComponent<Camera>(), Camera.main);
-		Assert.True(GameObject.Find("ConstructShip/ConstructGrid") != null);
+		Assert.True(Host.Find("ConstructShip/ConstructGrid").activeInHierarchy);
 		Assert.All(Ship.instance.parts, p => Assert.True(p.GetComponent<ConstructPartIdle>().enabled));
 		Host.Run("click UI Root/Construct");
 		Assert.False(ConstructShip.instance.enabled);

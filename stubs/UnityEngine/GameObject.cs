@@ -152,19 +152,6 @@ namespace UnityEngine
 
 		public static GameObject Find(string name)
 		{
-			if (name.Contains("/"))
-			{
-				string[] parts = name.TrimStart('/').Split(new[] { '/' }, 2);
-				foreach (GameObject root in Engine.Roots())
-				{
-					if (root.name == parts[0] && root.activeInHierarchy)
-					{
-						Transform t = root.transform.Find(parts[1]);
-						if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-					}
-				}
-				return null;
-			}
 			foreach (GameObject go in Engine.LiveObjects())
 			{
 				if (go.name == name && go.activeInHierarchy) return go;
