@@ -116,6 +116,33 @@ public class TravelTests
 	}
 
 	[Fact]
+	public void AVoyageWhoseLastYearCrossesASectorEdgeArrivesInItsTarget()
+	{
+		Host.Start();
+		Host.Run("click UI Root/Play", "input UI Root/Seed 41", "click UI Root/Done", "frames 3", "click UI Root/Launch", "frames 3",
+			"click UI Root/StarMap/Star 2", "slide UI Root/InterstellarLaunchMenu/FuelSlider 1", "click UI Root/InterstellarLaunchMenu/Launch");
+		Ship ship = Ship.instance;
+		GalacticVector target = ship.CurrTarget;
+		GalacticVector last = ship.PosInGalaxy;
+		Vector3 step = Vector3.zero;
+		for (int frame = 0; ship.CurrTarget != null && frame < 10000; frame++)
+		{
+			Host.Run("frames 1");
+			Vector3 moved = ship.PosInGalaxy - last;
+			if (ship.CurrTarget != null && moved != Vector3.zero)
+			{
+				step = moved;
+				last = ship.PosInGalaxy;
+			}
+		}
+		// The year's step that flies past the target ends in a sector that does not hold it.
+		Assert.DoesNotContain(target, ship.CurrGalaxy.GetSector(last + step).StarSystemPositions);
+		Assert.Same(target, ship.PosInGalaxy);
+		Assert.Same(ship.CurrSector.GetStarSystem(target), ship.CurrSystem);
+		Assert.Contains("event Gameplay: EnteredNewSystem", Host.Run("events"));
+	}
+
+	[Fact]
 	public void AVoyageWithoutFuelNeverLeaves()
 	{
 		Host.ToTravel();

@@ -37,9 +37,9 @@ public class Propulsion : MonoBehaviour {
             }
             //need to check if we flew past the destination using a time delta
             if (Vector3.Dot(Ship.instance.PosInGalaxy - Ship.instance.CurrTarget, direction) < 0f) {
+                Ship.instance.PosInGalaxy = Ship.instance.CurrTarget; //snap to starsystem
                 Ship.instance.CurrSystem = Ship.instance.CurrSector.GetStarSystem(Ship.instance.CurrTarget);
                 Ship.instance.CurrTargetETA = 0f;
-                Ship.instance.PosInGalaxy = Ship.instance.CurrTarget; //snap to starsystem
                 Ship.instance.CurrTarget = null; //reset target
                 currVelocity = 0f;
 
