@@ -85,7 +85,10 @@ public static class Levels
 			Build.Disabled<ShipStarSystem>(ship);
 			ship.AddComponent<Propulsion>();
 		}
-		Camera(Build.Root("Main Camera", new Vector3(0f, 0f, -25f)), true);
+		// The camera faces the row from +z, so the chain's left end, which ShipDesigner puts along +x, shows on the left.
+		GameObject designerCamera = Build.Root("Main Camera", new Vector3(0f, 0f, 25f));
+		designerCamera.transform.LookAt(Vector3.zero);
+		Camera(designerCamera, true);
 
 		GameObject designerObj = Build.Root("ShipDesigner", Vector3.zero);
 		ShipDesigner designer = designerObj.AddComponent<ShipDesigner>();
@@ -96,6 +99,7 @@ public static class Levels
 
 		GameObject ui = Build.Root("UI Root", UIPosition);
 		ShipDesignerControls controls = designerObj.AddComponent<ShipDesignerControls>();
+		controls.scrollReset = 0.5f;
 		controls.BudgetAmount = Build.Label(ui, "Budget", string.Empty);
 		GameObject bar = Build.Slider(ui, "BudgetBar", 1f);
 		controls.BudgetProgressBar = bar;

@@ -97,10 +97,11 @@ public static class Prefabs
 		AddButton(main, "PartGizmoUp", new Vector3(0f, 1.6f, 0f), PartGizmo.PartGizmoTypes.Up);
 		AddButton(main, "PartGizmoDown", new Vector3(0f, -1.6f, 0f), PartGizmo.PartGizmoTypes.Down);
 		AddButton(main, "PartGizmoPlus", new Vector3(2.25f, 0f, 0f), PartGizmo.PartGizmoTypes.Plus);
-		Build.Mesh(main, "PartGizmoX", new Vector3(0f, 0f, -1.2f), Vector3.one * 0.5f);
-		GameObject options = Build.Child(main, "ContextOptions", new Vector3(0f, -2.8f, -1.5f));
-		AddOption(options, "Left", new Vector3(-0.8f, 0f, 0f), ContextOptions.ContextButton.Left);
-		AddOption(options, "Right", new Vector3(0.8f, 0f, 0f), ContextOptions.ContextButton.Right);
+		Build.Mesh(main, "PartGizmoX", new Vector3(0f, 0f, 1.2f), Vector3.one * 0.5f);
+		GameObject options = Build.Child(main, "ContextOptions", new Vector3(0f, -2.8f, 1.5f));
+		// Each option stands on the side of the neighbour it swaps with: ShipDesigner keeps the left one along +x.
+		AddOption(options, "Left", new Vector3(0.8f, 0f, 0f), ContextOptions.ContextButton.Left);
+		AddOption(options, "Right", new Vector3(-0.8f, 0f, 0f), ContextOptions.ContextButton.Right);
 		AddOption(options, "Trash", new Vector3(0f, -0.8f, 0f), ContextOptions.ContextButton.Trash);
 		return main;
 	}

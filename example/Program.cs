@@ -80,6 +80,10 @@ public static class Program
 				Input.mousePosition = new Vector3(float.Parse(xy[0]), float.Parse(xy[1]), 0f);
 				Frames(1);
 				break;
+			case "scroll":
+				Input.scrollWheel = float.Parse(rest);
+				Frames(1);
+				break;
 			case "mousedown":
 				Input.Press("mouse0");
 				Frames(1);
@@ -121,7 +125,7 @@ public static class Program
 		return go;
 	}
 
-	/// <summary>The object at the start of the words (paths may hold spaces, as "UI Root/Seed"), and the words after it.</summary>
+	/// <summary>The object at the start of the words (paths may hold spaces, as "UI Root/Seed"), and the words after it, or none.</summary>
 	public static GameObject ObjectAndRest(string words, out string rest)
 	{
 		for (int i = words.IndexOf(' '); i > 0; i = words.IndexOf(' ', i + 1))
@@ -136,7 +140,8 @@ public static class Program
 			{
 			}
 		}
-		throw new ArgumentException("no object at the start of " + words);
+		rest = string.Empty;
+		return Object(words);
 	}
 
 	/// <summary>The NGUI click: the hover moves to the object, then it is pressed, released and clicked.</summary>

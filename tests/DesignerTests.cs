@@ -155,10 +155,34 @@ public class DesignerTests
 		Host.Run("mouseup", "frames 20");
 	}
 
+	private static float ScreenX(GameObject go)
+	{
+		return Camera.main.WorldToScreenPoint(go.transform.position).x;
+	}
+
+	[Fact]
+	public void TheScrollWheelZoomsOrWithControlPansAndADoubleTapPansBack()
+	{
+		Ready();
+		Transform designer = GameObject.Find("ShipDesigner").transform;
+		Vector3 start = designer.position;
+		Host.Run("scroll 0.1", "frames 1");
+		Assert.True(start - designer.forward == designer.position);
+		Host.Run("keydown LeftControl", "scroll 0.1", "scroll -0.1", "scroll -0.1", "keyup LeftControl");
+		Assert.True(start - designer.forward - designer.right == designer.position);
+		// A second release soon after the first snaps the view back sideways only.
+		Host.Run("keydown LeftControl", "keyup LeftControl");
+		Assert.True(start - designer.forward == designer.position);
+	}
+
 	[Fact]
 	public void ContextOptionsSwapAndTrashButKeepTwoSlots()
 	{
 		Ready();
+		// The chain's left end shows on the screen's left, and each option on its neighbour's side.
+		Assert.True(ScreenX(Slots()[0].gameObject) < ScreenX(Slots()[1].gameObject));
+		Assert.True(ScreenX(Button(Slots()[1], "ContextOptions/Left")) < ScreenX(Slots()[1].gameObject));
+		Assert.True(ScreenX(Button(Slots()[1], "ContextOptions/Right")) > ScreenX(Slots()[1].gameObject));
 		// The first slot has nothing on its left to swap with.
 		Option(Slots()[0], "Left");
 		Assert.Equal(new[] { Prefabs.Engine, Prefabs.Habitat, Prefabs.Bow }, PartNames());

@@ -21,6 +21,8 @@ namespace UnityEngine
 	public static class Input
 	{
 		public static Vector3 mousePosition;
+		/// <summary>The "Mouse ScrollWheel" axis, set by the host for one frame.</summary>
+		public static float scrollWheel;
 		private static Vector3 lastMousePosition;
 		private static Vector3 mouseDelta;
 		private static HashSet<string> held = new HashSet<string>();
@@ -48,6 +50,7 @@ namespace UnityEngine
 			hovered = null;
 			mouseDownOn = null;
 			mousePosition = lastMousePosition = mouseDelta = Vector3.zero;
+			scrollWheel = 0f;
 		}
 
 		internal static void BeginFrame()
@@ -60,6 +63,7 @@ namespace UnityEngine
 		{
 			pressed.Clear();
 			released.Clear();
+			scrollWheel = 0f;
 		}
 
 		public static bool GetKey(string key) { return held.Contains(key); }
@@ -72,11 +76,12 @@ namespace UnityEngine
 		public static bool GetMouseButtonDown(int button) { return GetKeyDown("mouse" + button); }
 		public static bool GetMouseButtonUp(int button) { return GetKeyUp("mouse" + button); }
 
-		/// <summary>"Mouse X" and "Mouse Y" are the mouse's move since the last frame, in pixels.</summary>
+		/// <summary>"Mouse X" and "Mouse Y" are the mouse's move since the last frame, in pixels; "Mouse ScrollWheel" the wheel's turn.</summary>
 		public static float GetAxis(string axis)
 		{
 			if (axis == "Mouse X") return mouseDelta.x;
 			if (axis == "Mouse Y") return mouseDelta.y;
+			if (axis == "Mouse ScrollWheel") return scrollWheel;
 			return 0f;
 		}
 

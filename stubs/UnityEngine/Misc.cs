@@ -69,7 +69,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		private static System.Random generator = new System.Random(0);
+		private static System.Random generator = new System.Random();
 
 		public static int seed { set { generator = new System.Random(value); } }
 		public static float value { get { return (float)generator.NextDouble(); } }
