@@ -1,4 +1,3 @@
-using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -21,23 +20,13 @@ public class ConstructionTests
 		return part.PartSnapPoints.Single(s => s.SnapTransform.name == name);
 	}
 
-	private static Vector3 Screen(Vector3 world)
-	{
-		return Camera.main.WorldToScreenPoint(world);
-	}
-
-	private static void MouseAt(Vector3 screen)
-	{
-		Host.Run(string.Format(CultureInfo.InvariantCulture, "mouse {0} {1}", screen.x, screen.y));
-	}
-
 	/// <summary>Moves the dragged part until its snap lies over the target snap on screen, as a player aims it.</summary>
 	private static void Aim(PartSnap dragged, PartSnap target)
 	{
 		for (int i = 0; i < 6 && dragged.SnapGameObject.GetComponent<ConstructPartDragging>().enabled; i++)
 		{
-			Vector3 offset = Screen(target.SnapTransform.position) - Screen(dragged.SnapTransform.position);
-			MouseAt(Input.mousePosition + new Vector3(offset.x, offset.y, 0f));
+			Vector3 offset = Mouse.Screen(target.SnapTransform.position) - Mouse.Screen(dragged.SnapTransform.position);
+			Mouse.At(Input.mousePosition + new Vector3(offset.x, offset.y, 0f));
 		}
 	}
 

@@ -155,11 +155,6 @@ public class DesignerTests
 		Host.Run("mouseup", "frames 20");
 	}
 
-	private static float ScreenX(GameObject go)
-	{
-		return Camera.main.WorldToScreenPoint(go.transform.position).x;
-	}
-
 	[Fact]
 	public void TheScrollWheelZoomsOrWithControlPansAndADoubleTapPansBack()
 	{
@@ -180,9 +175,10 @@ public class DesignerTests
 	{
 		Ready();
 		// The chain's left end shows on the screen's left, and each option on its neighbour's side.
-		Assert.True(ScreenX(Slots()[0].gameObject) < ScreenX(Slots()[1].gameObject));
-		Assert.True(ScreenX(Button(Slots()[1], "ContextOptions/Left")) < ScreenX(Slots()[1].gameObject));
-		Assert.True(ScreenX(Button(Slots()[1], "ContextOptions/Right")) > ScreenX(Slots()[1].gameObject));
+		float second = Mouse.Screen(Slots()[1].transform.position).x;
+		Assert.True(Mouse.Screen(Slots()[0].transform.position).x < second);
+		Assert.True(Mouse.Screen(Button(Slots()[1], "ContextOptions/Left").transform.position).x < second);
+		Assert.True(Mouse.Screen(Button(Slots()[1], "ContextOptions/Right").transform.position).x > second);
 		// The first slot has nothing on its left to swap with.
 		Option(Slots()[0], "Left");
 		Assert.Equal(new[] { Prefabs.Engine, Prefabs.Habitat, Prefabs.Bow }, PartNames());

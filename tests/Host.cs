@@ -46,11 +46,21 @@ public static class Host
 
 public static class Mouse
 {
+	/// <summary>Where the main camera shows a point of the world.</summary>
+	public static Vector3 Screen(Vector3 world)
+	{
+		return Camera.main.WorldToScreenPoint(world);
+	}
+
+	public static void At(Vector3 screen)
+	{
+		Host.Run(string.Format(CultureInfo.InvariantCulture, "mouse {0} {1}", screen.x, screen.y));
+	}
+
 	/// <summary>Moves the mouse onto the object, as the main camera sees it.</summary>
 	public static void On(GameObject go)
 	{
-		Vector3 screen = Camera.main.WorldToScreenPoint(go.transform.position);
-		Host.Run(string.Format(CultureInfo.InvariantCulture, "mouse {0} {1}", screen.x, screen.y));
+		At(Screen(go.transform.position));
 	}
 
 	public static void Click(GameObject go)

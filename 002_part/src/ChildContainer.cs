@@ -38,20 +38,17 @@ public class ChildContainer<T>
 	private List<Type> ChildTypes()
 	{
 		List<Type> types;
-		lock (childTypes)
+		if (!childTypes.TryGetValue(GetType(), out types))
 		{
-			if (!childTypes.TryGetValue(GetType(), out types))
+			types = new List<Type>();
+			foreach (Type nested in GetType().GetNestedTypes())
 			{
-				types = new List<Type>();
-				foreach (Type nested in GetType().GetNestedTypes())
+				if (!nested.IsAbstract && baseType.IsAssignableFrom(nested))
 				{
-					if (!nested.IsAbstract && baseType.IsAssignableFrom(nested))
-					{
-						types.Add(nested);
-					}
+					types.Add(nested);
 				}
-				childTypes.Add(GetType(), types);
 			}
+			childTypes.Add(GetType(), types);
 		}
 		return types;
 	}

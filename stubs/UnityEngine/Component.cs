@@ -74,10 +74,7 @@ namespace UnityEngine
 		{
 			string key = type.FullName + ":" + message;
 			MethodInfo found;
-			lock (methods)
-			{
-				if (methods.TryGetValue(key, out found)) return found;
-			}
+			if (methods.TryGetValue(key, out found)) return found;
 			for (Type t = type; t != null && t != typeof(Behaviour) && found == null; t = t.BaseType)
 			{
 				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -89,10 +86,7 @@ namespace UnityEngine
 					}
 				}
 			}
-			lock (methods)
-			{
-				methods[key] = found;
-			}
+			methods[key] = found;
 			return found;
 		}
 	}

@@ -51,6 +51,12 @@ namespace UnityEngine
 			if (active == value) return;
 			bool was = activeInHierarchy;
 			active = value;
+			ActiveChanged(was);
+		}
+
+		/// <summary>Sends Awake and OnEnable, or OnDisable, when activeInHierarchy is no longer what it was.</summary>
+		internal void ActiveChanged(bool was)
+		{
 			if (!was && activeInHierarchy) Activate();
 			else if (was && !activeInHierarchy) Deactivate();
 		}
@@ -62,8 +68,7 @@ namespace UnityEngine
 			foreach (Component c in components.ToArray())
 			{
 				Behaviour b = c as Behaviour;
-				if (b == null) continue;
-				b.AwakeOnce();
+				if (b != null) b.AwakeOnce();
 			}
 			foreach (Component c in components.ToArray())
 			{

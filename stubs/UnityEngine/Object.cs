@@ -39,8 +39,8 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original)
 		{
-			GameObject root = original is Component ? ((Component)original).gameObject : (GameObject)original;
-			return Clone(root, root.transform.position, root.transform.rotation)[original];
+			Transform t = original is Component ? ((Component)original).transform : ((GameObject)original).transform;
+			return Instantiate(original, t.position, t.rotation);
 		}
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)

@@ -31,9 +31,7 @@ namespace UnityEngine
 				rotation = r;
 				Vector3 ps = value == null ? Vector3.one : value.lossyScale;
 				localScale = new Vector3(Div(s.x, ps.x), Div(s.y, ps.y), Div(s.z, ps.z));
-				bool nowActive = gameObject.activeInHierarchy;
-				if (!wasActive && nowActive) gameObject.Activate();
-				else if (wasActive && !nowActive) gameObject.Deactivate();
+				gameObject.ActiveChanged(wasActive);
 			}
 		}
 
