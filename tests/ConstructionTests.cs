@@ -89,6 +89,11 @@ public class ConstructionTests
 		Program.Click(structural.gameObject);
 		Host.Run("frames 1");
 		Assert.Empty(Tree.Under<PartBrowserPreview>(structural.gameObject));
+
+		PartLoader.instance.GetParts(Part.PartCategories.Structural).ForEach(p => p.category = Part.PartCategories.Engines);
+		Program.Click(structural.gameObject);
+		Program.Click(structural.gameObject);
+		Assert.Empty(Tree.Under<PartBrowserPreview>(structural.gameObject));
 	}
 
 	[Fact]

@@ -25,6 +25,10 @@ public class ModelTests
 		Assert.Equal(system.StarScalar(), systemAgain.StarScalar());
 		Assert.Equal(system.Planets.ConvertAll(p => p.Seed), systemAgain.Planets.ConvertAll(p => p.Seed));
 		Assert.InRange(system.Planets.Count, StarSystem.MinPlanets, StarSystem.MaxPlanets);
+		Assert.Same(system, sector.GetStarSystem(new GalacticVector(sector.StarSystemPositions[0])));
+		GalacticVector west = new GalacticVector(-start.x, 0, -start.z);
+		Assert.InRange(west.x - first.GetChunk(west).PosInGalaxy.x, 0, GalacticChunk.UnitsPerChunk - 1);
+		Assert.InRange(west.z - first.GetChunk(west).PosInGalaxy.z, 0, GalacticChunk.UnitsPerChunk - 1);
 		Assert.NotEqual(sector.StarSystemPositions.ConvertAll(p => p.ToString()), other.GetSector(start).StarSystemPositions.ConvertAll(p => p.ToString()));
 	}
 

@@ -19,7 +19,7 @@ public class TravelTests
 
 		PlanetInfo planet = planets[0];
 		PlanetSystem model = planet.RepresentedPlanet;
-		Assert.Equal(model.Size() * 99f, planet.Surface.transform.localScale.x, 3);
+		Assert.Equal(1f + model.Size() * 99f, planet.Surface.transform.localScale.x, 3);
 		Assert.Equal(300f + 4000f * model.Temperature(), planet.transform.position.magnitude, 0);
 		Texture2D surface = (Texture2D)planet.Surface.GetComponent<Renderer>().material.GetTexture("_MainTex");
 		Assert.Equal(model.GridWidth(), surface.width);

@@ -50,6 +50,15 @@ public class GalacticVector
 		return "(" + x.ToString() + ", " + y.ToString() + ", " + z.ToString() + ")";
 	}
 
+	public override bool Equals(object other) {
+		GalacticVector galVect = other as GalacticVector;
+		return galVect != null && x == galVect.x && y == galVect.y && z == galVect.z;
+	}
+
+	public override int GetHashCode() {
+		return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2);
+	}
+
 	//Operator overloads
 	public static GalacticVector operator +(GalacticVector galVect1, GalacticVector galVect2)
 	{

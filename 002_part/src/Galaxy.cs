@@ -154,6 +154,8 @@ public class Galaxy
 
 		long roundedX = signX * (System.Math.Abs(galacticPos.x) - (System.Math.Abs(galacticPos.x) % GalacticChunk.UnitsPerChunk));
 		long roundedZ = signZ * (System.Math.Abs(galacticPos.z) - (System.Math.Abs(galacticPos.z) % GalacticChunk.UnitsPerChunk));
+		if(galacticPos.x < roundedX) roundedX -= GalacticChunk.UnitsPerChunk;
+		if(galacticPos.z < roundedZ) roundedZ -= GalacticChunk.UnitsPerChunk;
 
 		int chunkX = (int)(roundedX / GalacticChunk.UnitsPerChunk) + GalacticChunkHWL/2;
 		int chunkZ = (int)(roundedZ / GalacticChunk.UnitsPerChunk) + GalacticChunkHWL/2;

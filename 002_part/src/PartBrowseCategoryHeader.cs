@@ -91,8 +91,10 @@ public class PartBrowseCategoryHeader : MonoBehaviour
 			HeaderExpandArrow.transform.Rotate(transform.forward, 90f);
 			
 			List<GameObject> entriesForDestr = new List<GameObject>();
-			// Walks the chain of entries from the first child down by name, collecting each one.
-			GameObject temp = transform.FindChild("PartEntry(Clone)").gameObject;
+			// Walks the chain of entries from the first child down by name, collecting each one; a
+			// category without parts has none.
+			Transform firstEntry = transform.FindChild("PartEntry(Clone)");
+			GameObject temp = firstEntry != null ? firstEntry.gameObject : null;
 			
 			while(temp != null)
 			{

@@ -24,8 +24,8 @@ public class PlanetInfo : MonoBehaviour
 
 	void Start()
 	{
-		// Size lies between 0 and 1 here, so a value of 0.5 gives a scale of 0.5 × 99 = 49.5.
-		Surface.transform.localScale = Vector3.one * (RepresentedPlanet.Size() * (UnityMaxPlanetRadius - UnityMinPlanetRadius));
+		// Size lies between 0 and 1 here, so a value of 0.5 gives a scale of 1 + 0.5 × 99 = 50.5.
+		Surface.transform.localScale = Vector3.one * (UnityMinPlanetRadius + RepresentedPlanet.Size() * (UnityMaxPlanetRadius - UnityMinPlanetRadius));
 		Atmosphere.transform.localScale = Surface.transform.localScale * UnityAtmosphereScalar;
 
 		// A higher Temperature places the planet on a wider orbit.

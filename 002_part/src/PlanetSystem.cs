@@ -249,6 +249,8 @@ public class PlanetSystem
 					color = Color.green * noiseValue;
 				}
 				
+				// Color times a float also scales alpha; the surface stays opaque.
+				color.a = 1;
 				newTexture.SetPixel(i, j, color);
 			}
 		}

@@ -57,7 +57,7 @@ public class Population : MonoBehaviour {
             }
         }
 
-        // YearDelta is truncated by the int comparison: a delta of 2.7 runs three years, 0 runs
+        // YearDelta counts the whole years that passed this frame: 3 runs three years, 0 runs
         // none.
         for (int i = 0; i < Ship.instance.YearDelta; ++i) {
 
