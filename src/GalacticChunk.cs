@@ -16,7 +16,7 @@ public class GalacticChunk
 	private float starSystemDensity;		//density of star systems in the chunk (decided by galaxy)
 
 	private SL_Random rand;					//the random generatorss
-	private int starSystemCount;			//amount of star systems in this galaxy
+	private int starSystemCount;			//amount of star systems in this chunk
 	private int sectorHWL;					//the amount of sectors along the X Y and Z axiss
 	private int[,] sectorSeeds;				//the seeds for each sector
 	private GalacticSector[,] generatedSectors;

@@ -11,21 +11,21 @@ public class GalacticSector
 	public static long UnitsPerSector 		= GalacticVector.UnitsPerLY*(long)SectorDimensions;
 
 	private GalacticChunk chunk;			//reference to the chunk
-	private int seed;						//seed that generated the chunk
-	private GalacticVector posInChunk;		//position of the lower bl corner
+	private int seed;						//seed that generated the sector
+	private GalacticVector posInGalaxy;		//position of the lower bl corner
 	private float starSystemDensity;		//density of star systems in the chunk (decided by galaxy)
 
 	private SL_Random rand;					//the random generatorss
-	private int starSystemCount;			//amount of star systems in this galaxy
+	private int starSystemCount;			//amount of star systems in this sector
 
 	private Dictionary<GalacticVector, int> starSystemSeeds = new Dictionary<GalacticVector, int>();
 	private Dictionary<GalacticVector, StarSystem> generatedStarSystems = new Dictionary<GalacticVector, StarSystem>();
 
-	public GalacticSector(GalacticChunk chunk, int seed, GalacticVector posInChunk, float starSystemDensity)
+	public GalacticSector(GalacticChunk chunk, int seed, GalacticVector posInGalaxy, float starSystemDensity)
 	{
 		this.chunk = chunk;
 		this.seed = seed;
-		this.posInChunk = posInChunk;
+		this.posInGalaxy = posInGalaxy;
 		this.starSystemDensity = starSystemDensity;
 
 		rand = new SL_Random(seed);
@@ -47,20 +47,20 @@ public class GalacticSector
 			GalacticVector pos = new GalacticVector(rand.NextLong(UnitsPerSector), 0, rand.NextLong(UnitsPerSector));
 
 			//Don't let stars generate in another system's area
-			bool tooClose = true;
+			bool farEnough = true;
 			foreach(GalacticVector starPos in new List<GalacticVector>(starSystemSeeds.Keys))
 			{
 				float dist = (starPos - (PosInGalaxy + pos)).magnitude/GalacticVector.UnitsPerLY;
 				if(dist < chunk.ParentGalaxy.galaxyProperties.starRadius)
 				{
-					tooClose = false;
+					farEnough = false;
 				}
 			}
 
 			// Rejected candidates still use up a loop pass, so the spawned count can be below
 			// starSystemCount.
 			testedStars++;
-			if(tooClose)
+			if(farEnough)
 			{
 				spawnedStars++;
 				// Keys are galaxy positions. A seed is drawn only for kept candidates, so the
@@ -97,6 +97,6 @@ public class GalacticSector
 	}
 	public GalacticVector PosInGalaxy
 	{
-		get { return posInChunk; }
+		get { return posInGalaxy; }
 	}
 }

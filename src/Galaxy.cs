@@ -83,7 +83,7 @@ public class Galaxy
 		{
 			// Each arm is turned by arm/armCount of a full turn. The last arm turns by 360
 			// degrees, which is the same as no turn.
-			float tMin = (float)arm/(float)galaxyProperties.armCount;
+			float rotAmount = (float)arm/(float)galaxyProperties.armCount;
 			for(int i = 0; i < samplePoints/galaxyProperties.armCount; i ++)
 			{
 				//Generate a random X on the (normalized) graph made of 2 exponental functions
@@ -103,7 +103,6 @@ public class Galaxy
 				Vector3 vertexPos = samplePoint.normalized;
 				vertexPos = vertexPos - centerPoint;
 				
-				float rotAmount = tMin;
 				Vector3 rotatedPoint = Quaternion.AngleAxis(rotAmount * 360, Vector3.up) * vertexPos;
 				
 				samplePoint = rotatedPoint.normalized * samplePoint.magnitude;

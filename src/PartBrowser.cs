@@ -38,9 +38,9 @@ public class PartBrowser : MonoBehaviour
                                                         refSprite.transform.localScale.z);
 		}
 		
-		int num = 0;
+		int headerIndex = 0;
 		GameObject previous = null;
-		// One header per category in enum order; num times the collider height spaces them out.
+		// One header per category in enum order; headerIndex times the collider height spaces them out.
 		foreach(var v in System.Enum.GetValues(typeof(Part.PartCategories)))
 		{
 			GameObject newEntry = (GameObject)Instantiate(PartHeaderPrefab);
@@ -49,7 +49,7 @@ public class PartBrowser : MonoBehaviour
 			
 			newEntry.transform.parent = transform;
 			newEntry.transform.localScale = Vector3.one;
-			newEntry.transform.localPosition = PartHeaderPrefab.transform.localPosition - transform.up * newEntry.GetComponent<BoxCollider>().size.y * (float)num;
+			newEntry.transform.localPosition = PartHeaderPrefab.transform.localPosition - transform.up * newEntry.GetComponent<BoxCollider>().size.y * headerIndex;
 			
 			newEntry.GetComponent<PartBrowseCategoryHeader>().LastHeader = previous;
 			
@@ -64,7 +64,7 @@ public class PartBrowser : MonoBehaviour
 				topHeader = newEntry;
 			
 			previous = newEntry;
-			num++;
+			headerIndex++;
 		}
 	}
 	

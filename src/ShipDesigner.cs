@@ -11,29 +11,27 @@ public class ShipDesigner : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         newPopulationSize = 1f;
-        // Gizmos are created back, middle, front, but links and default parts are assigned
-        // crosswise below, so the roles do not follow the variable names.
-        PartGizmo back = ((GameObject)Instantiate(partGizmoObj,transform.position,transform.rotation)).GetComponent<PartGizmo>();
-        PartGizmo middle = ((GameObject)Instantiate(partGizmoObj,transform.position,transform.rotation)).GetComponent<PartGizmo>(); 
         PartGizmo front = ((GameObject)Instantiate(partGizmoObj,transform.position,transform.rotation)).GetComponent<PartGizmo>();
+        PartGizmo back = ((GameObject)Instantiate(partGizmoObj,transform.position,transform.rotation)).GetComponent<PartGizmo>(); 
+        PartGizmo middle = ((GameObject)Instantiate(partGizmoObj,transform.position,transform.rotation)).GetComponent<PartGizmo>();
 
+        back.gameObject.transform.parent = this.transform;
         middle.gameObject.transform.parent = this.transform;
         front.gameObject.transform.parent = this.transform;
-        back.gameObject.transform.parent = this.transform;
 
         // Offsets 2 units either way from the one left in place.
-        back.shuffle(-transform.right, 2f);
-        middle.shuffle(transform.right, 2f);
+        front.shuffle(-transform.right, 2f);
+        back.shuffle(transform.right, 2f);
 
-        // Linked as a chain middle, front, back; GetAllParts presumably walks these links.
+        // Linked as a chain back, middle, front; GetAllParts walks these links.
+        back.rightGizmo = middle;
+        middle.leftGizmo = back;
         middle.rightGizmo = front;
         front.leftGizmo = middle;
-        front.rightGizmo = back;
-        back.leftGizmo = front;
 
-        middle.currPart = defaultBack.GetComponent<Part>();
-        front.currPart = defaultMiddle.GetComponent<Part>();
-        back.currPart = defaultFront.GetComponent<Part>();
+        back.currPart = defaultBack.GetComponent<Part>();
+        middle.currPart = defaultMiddle.GetComponent<Part>();
+        front.currPart = defaultFront.GetComponent<Part>();
 	}
 
     public bool ValidShip() {
