@@ -10,9 +10,9 @@ public class ActionContainer : ChildContainer<PersonAction>
     public List<PersonAction> GetActions()
     {
         List<PersonAction> temp = new List<PersonAction>();
-        foreach (object o in GetChildren())
+        foreach (PersonAction pa in GetChildren())
         {
-            temp.Add((PersonAction)o);
+            temp.Add(pa);
         }
         return temp;
     }

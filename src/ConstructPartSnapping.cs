@@ -30,7 +30,7 @@ public class ConstructPartSnapping : MonoBehaviour
             TargetSnap.GetComponent<PartSnapGizmo>().SnapPoint.Snap(DraggedSnap.GetComponent<PartSnapGizmo>().SnapPoint);
             TargetSnap.GetComponent<PartSnapGizmo>().SnapPoint.SnapGameObject.GetComponent<ConstructPartExposed>().enabled = false;
             TargetSnap.GetComponent<PartSnapGizmo>().SnapPoint.SnapGameObject.GetComponent<ConstructPartIdle>().enabled = true;
-            (this.GetComponent<ConstructPartIdle>() as ConstructPartIdle).enabled = true;
+            this.GetComponent<ConstructPartIdle>().enabled = true;
             this.enabled = false;
         }
         else if (BreakAwayRadius < Vector3.Distance(mouseEntryPos, Input.mousePosition))
@@ -38,7 +38,7 @@ public class ConstructPartSnapping : MonoBehaviour
             // Restores the pre-snap position before handing back to dragging, so the part does not
             // stay stuck at the target.
             this.transform.localPosition = orignalLocalPartPos;
-            (this.GetComponent<ConstructPartDragging>() as ConstructPartDragging).enabled = true;
+            this.GetComponent<ConstructPartDragging>().enabled = true;
             // Locks out this same target for SnapDelay seconds so the gizmo does not immediately
             // re-snap to it while the mouse is still near.
             DraggedSnap.GetComponent<PartSnapGizmo>().SnapLockout(TargetSnap.GetComponent<PartSnapGizmo>().SnapPoint);

@@ -34,7 +34,7 @@ public class GalacticVector
 	//returns units
 	public static long MetersToUnits(float meters)
 	{
-		return (long)((float)meters/MetersPerUnit);
+		return (long)(meters/MetersPerUnit);
 	}
 
 	//returns whole lys plus the leftover fraction of a ly

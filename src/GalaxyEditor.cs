@@ -34,7 +34,7 @@ public class GalaxyEditor : MonoBehaviour
 	{
 		// The type is compared by reference. Each SetType match creates a new instance and so
 		// rebuilds, while an unmatched name keeps the old type.
-		if(currGalaxy == null || currGalaxy.Seed != currSeed || (GalaxyRange)currGalaxy.galaxyRange != (GalaxyRange)currType)
+		if(currGalaxy == null || currGalaxy.Seed != currSeed || currGalaxy.galaxyRange != currType)
 		{
 			//Make galaxy
 			currGalaxy = new Galaxy(currSeed, currType);

@@ -86,8 +86,6 @@ public class Person {
         Goals.GetGoal<PersonGoal.Goals.SocializeGoal>().AddUrgency(Random.Range(0, 1f));
         Goals.GetGoal<PersonGoal.Goals.WorkGoal>().AddUrgency(Random.Range(0, 1f));
 
-        GoalManager personGoals = Goals;
-
         float maxAge = Population.instance.MaxLifeSpan;
         // Death is checked before acting, so a member who reaches MaxLifeSpan takes no action on
         // that tick.
@@ -99,13 +97,13 @@ public class Person {
             foreach (PersonAction action in ship.AvailableActions) {
                 // Picks the action whose goal changes leave the lowest total discontentment. On a
                 // tie the earlier action in AvailableActions is kept.
-                if (bestAction == null || ((action.GoalChanges(this) + personGoals).TotalDiscontentment <
-                    (bestAction.GoalChanges(this) + personGoals).TotalDiscontentment)) {
+                if (bestAction == null || ((action.GoalChanges(this) + Goals).TotalDiscontentment <
+                    (bestAction.GoalChanges(this) + Goals).TotalDiscontentment)) {
                     bestAction = action;
                 }
             }
             // AvailableActions must hold at least one action, or bestAction is still null here.
-            bestAction.ApplyAction(personGoals, this);
+            bestAction.ApplyAction(Goals, this);
         }
     }
 

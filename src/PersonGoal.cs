@@ -30,9 +30,9 @@ public class PersonGoal
 		public List<PersonGoal> GetGoals()
 		{
 			List<PersonGoal> goals = new List<PersonGoal>();
-			foreach (var obj in GetChildren())
+			foreach (var goal in GetChildren())
 			{
-				goals.Add((PersonGoal) obj);
+				goals.Add(goal);
 			}
 			return goals;
 		}
@@ -386,9 +386,9 @@ public class GoalManager
 	public static GoalManager operator*(GoalManager gm, float scalar)
 	{
 		GoalManager returnGoals = new GoalManager();
-		foreach (var goals in gm.goals)
+		foreach (var goal in gm.goals)
 		{
-			returnGoals.GetGoal(goals).SetUrgency(goals.GetUrgency() * scalar, goals.GetScaledType());
+			returnGoals.GetGoal(goal).SetUrgency(goal.GetUrgency() * scalar, goal.GetScaledType());
 		}
 		
 		return returnGoals;

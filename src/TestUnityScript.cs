@@ -13,16 +13,9 @@ public partial class TestUnityScript : MonoBehaviour
 	{
 		// Awake replaces any serialized array with a fresh one of exactly 100 elements.
 		this.positions = new Vector3[100];
+		for (int index = 0; index < 100; index++)
 		{
-			for (int index = 0; index < 100; index = index + 1)
-			{
-				int i = index;
-				{
-					// Writes through a reference into the array slot itself.
-					ref Vector3 position = ref this.positions[i];
-					position = Vector3.zero;
-				}
-			}
+			this.positions[index] = Vector3.zero;
 		}
 	}
 	
