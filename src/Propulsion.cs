@@ -17,7 +17,7 @@ public class Propulsion : MonoBehaviour {
             currVelocity /= GalacticVector.MetersPerUnit; //in u/s
             // Seconds in a Julian year, 365.25 days, so velocity is in units per year to match
             // YearDelta.
-            currVelocity *= 31557600f; //in u/year
+            currVelocity *= SL_Math.SecondsPerYear; //in u/year
 
             Ship.instance.CurrTargetETA = (Ship.instance.PosInGalaxy - Ship.instance.CurrTarget).magnitude / currVelocity;
         }
