@@ -338,7 +338,7 @@ public class PartGizmo : MonoBehaviour
 	}
 
 	/// <summary>
-	/// GetTotalGizmos counts one more than the number of slots, so &gt; 2 keeps at least two slots.
+	/// GetTotalGizmos counts the slots, so &gt; 2 keeps at least two slots.
 	/// Each neighbour is detached before its shuffle so the pull stops at the gap, then the
 	/// neighbours are joined across it.
 	/// </summary>
@@ -367,9 +367,8 @@ public class PartGizmo : MonoBehaviour
 	//How many objects are in the array
 	public int GetTotalGizmos()
 	{
-		// Each direction counts this gizmo once, so the -1 removes the double count. Note that the
-		// result is still one more than the number of slots, as the Plus and RemoveGizmo checks
-		// depend on.
+		// Each direction counts this gizmo once, so the -1 removes the double count and the result
+		// is the number of slots.
 		int count = -1;
 		count += GetGizmoCount(Vector3.right);
 		count += GetGizmoCount(Vector3.left);
