@@ -40,7 +40,8 @@ public class PartBrowser : MonoBehaviour
 		
 		int headerIndex = 0;
 		GameObject previous = null;
-		// One header per category in enum order; headerIndex times the collider height spaces them out.
+		// One header per category in enum order; headerIndex times the collider height spaces them
+		// out.
 		foreach(var v in System.Enum.GetValues(typeof(Part.PartCategories)))
 		{
 			GameObject newEntry = (GameObject)Instantiate(PartHeaderPrefab);
